@@ -200,6 +200,7 @@ public class FightTests : SceneTest
         Assert.Equal(new[] { 20f, 10f }, new[] { camera.fieldOfView, camera.nearClipPlane });
         Assert.False(camera.GetComponent<CutSceneCamera>().enabled);
         Assert.True(warmUp == null);
+        Assert.Null(GameObject.FindGameObjectWithTag("Player1") ?? GameObject.FindGameObjectWithTag("Player2"));
     }
 
     [Fact]
