@@ -53,13 +53,13 @@ public static class MainScene
     {
         GameObject warmUp = Inactive("WarmUpPlayersMenu", "Untagged");
         WarmUpPlayersMenuListener listener = warmUp.AddComponent<WarmUpPlayersMenuListener>();
-        listener.player1Name = Child<Text>(Child<Transform>(warmUp, "Player1Label").gameObject, "Name");
-        listener.player2Name = Child<Text>(Child<Transform>(warmUp, "Player2Label").gameObject, "Name");
-        listener.firstButton = Child<Transform>(warmUp, "FirstButton").gameObject;
+        listener.player1Name = Child<Text>(Part(warmUp, "Player1Label"), "Name");
+        listener.player2Name = Child<Text>(Part(warmUp, "Player2Label"), "Name");
+        listener.firstButton = Part(warmUp, "FirstButton");
         listener.firstButton.SetActive(false);
-        listener.PlayerNewPosition = Child<Transform>(warmUp, "PlayerNewPosition").gameObject;
+        listener.PlayerNewPosition = Part(warmUp, "PlayerNewPosition");
         listener.PlayerNewPosition.transform.position = new Vector3(-6, 0, 0);
-        listener.PlayerNewPosition2 = Child<Transform>(warmUp, "PlayerNewPosition2").gameObject;
+        listener.PlayerNewPosition2 = Part(warmUp, "PlayerNewPosition2");
         listener.PlayerNewPosition2.transform.position = new Vector3(6, 0, 0);
         listener.WarmupCamera = Child<Camera>(warmUp, "WarmupCamera");
         listener.WarmupCamera.gameObject.SetActive(false);
@@ -102,6 +102,8 @@ public static class MainScene
         go.SetActive(false);
         return go;
     }
+
+    public static GameObject Part(GameObject parent, string name) => Child<Transform>(parent, name).gameObject;
 
     public static T Child<T>(GameObject parent, string name) where T : Component, new()
     {

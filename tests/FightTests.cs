@@ -18,8 +18,8 @@ public class FightTests : SceneTest
         UFE.EndGame(fighters[playerWins ? 0 : 1], fighters[playerWins ? 1 : 0]);
         GameObject root = MainScene.Inactive("KnockoutResult", "Untagged");
         KnockoutManager result = root.AddComponent<KnockoutManager>();
-        result.quitBtn = Part(root, "Quit");
-        result.nextLevelBtn = Part(root, "NextLevel");
+        result.quitBtn = MainScene.Part(root, "Quit");
+        result.nextLevelBtn = MainScene.Part(root, "NextLevel");
         root.SetActive(true);
         Frames();
         return result;

@@ -9,9 +9,9 @@ public class MenuTests : SceneTest
         AlertDialogManager.descriptionText = "Not enough coins";
         AlertDialogManager.enableCloseButton = closeButton;
         GameObject root = MainScene.Inactive("Alert", "Untagged");
-        AlertDialogManager alert = Part(root, "Body").AddComponent<AlertDialogManager>();
+        AlertDialogManager alert = MainScene.Part(root, "Body").AddComponent<AlertDialogManager>();
         alert.alertBoxBody = alert.gameObject;
-        alert.closeButton = Part(root, "Close");
+        alert.closeButton = MainScene.Part(root, "Close");
         alert.descriptionLabel = MainScene.Child<Text>(root, "Description");
         root.SetActive(true);
         return alert;
@@ -49,7 +49,7 @@ public class MenuTests : SceneTest
     {
         KnockoutSummaryManager.descriptionText = "You beat 3 fighters";
         GameObject root = MainScene.Inactive("Summary", "Untagged");
-        KnockoutSummaryManager summary = Part(root, "Body").AddComponent<KnockoutSummaryManager>();
+        KnockoutSummaryManager summary = MainScene.Part(root, "Body").AddComponent<KnockoutSummaryManager>();
         summary.descriptionLabel = MainScene.Child<Text>(root, "Description");
         root.SetActive(true);
         Assert.Equal("You beat 3 fighters", summary.descriptionLabel.text);
@@ -70,10 +70,10 @@ public class MenuTests : SceneTest
     {
         GameObject root = MainScene.Inactive("MoreGames", "Untagged");
         MoreGamesSlidingMenuManager menu = root.AddComponent<MoreGamesSlidingMenuManager>();
-        menu.slidingBackground = Part(root, "Panel");
-        menu.transparentBackgroudImage = Part(root, "Shade");
-        menu.facebookButton = Part(menu.slidingBackground, "Facebook");
-        menu.rateUsButton = Part(menu.slidingBackground, "RateUs");
+        menu.slidingBackground = MainScene.Part(root, "Panel");
+        menu.transparentBackgroudImage = MainScene.Part(root, "Shade");
+        menu.facebookButton = MainScene.Part(menu.slidingBackground, "Facebook");
+        menu.rateUsButton = MainScene.Part(menu.slidingBackground, "RateUs");
         root.SetActive(true);
         return menu;
     }

@@ -19,7 +19,5 @@ public abstract class SceneTest
         MainScene.Build();
     }
 
-    protected static GameObject Part(GameObject parent, string name) => MainScene.Child<Transform>(parent, name).gameObject;
-
     protected static void Frames(float seconds = EngineHost.frameTime) => EngineHost.Run(seconds);
 }
