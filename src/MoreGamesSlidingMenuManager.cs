@@ -110,7 +110,7 @@ public class MoreGamesSlidingMenuManager : MonoBehaviour {
 		                                             "ignoretimescale" , true));
 	}
 
-    private void onDestroy()
+    private void OnDestroy()
     {
         if (Application.loadedLevelName.Equals("Football_Match"))
         {

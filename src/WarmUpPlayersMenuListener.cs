@@ -55,9 +55,6 @@ public class WarmUpPlayersMenuListener : MonoBehaviour
         int stageNO = UnityEngine.Random.Range(1, 7);
         playerStage = Instantiate(Resources.Load("Patch/Stage" + stageNO)) as GameObject;
 
-        // Delay is started twice, and only the second is kept in coRoutineRef; FirstButton stops
-        // that one only, so the first still runs and starts WarmupPlayer2 on its own.
-        StartCoroutine(Delay());
         player2.gameObject.SetActive(false);
         BackgroundMusicController.instance.GetComponent<AudioSource>().clip = BackgroundMusicController.instance.CrowedSound;
         BackgroundMusicController.instance.play();
@@ -91,7 +88,8 @@ public class WarmUpPlayersMenuListener : MonoBehaviour
             animator = player1.AddComponent<Animator>() as Animator;
         }
         animator.Play("WarmupAnimation5");
-        StartCoroutine(WarmupPlayer2());
+        // Kept so that FirstButton replaces this walk-in instead of starting a second one.
+        coRoutineRef = StartCoroutine(WarmupPlayer2());
     }
     public void FirstButton()
     {

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -189,6 +190,8 @@ public class FightTests : SceneTest
         Assert.False(MainScene.header.gameObject.activeSelf);
         Assert.Equal("Crowd", BackgroundMusicController.instance.GetComponent<AudioSource>().clip.name);
         Assert.Equal("Player", warmUp.player1Name.text);
+        // Player 1's walk-in, which logs the player's name, runs once.
+        Assert.Single(Regex.Matches(log.ToString(), "hhh +Player"));
 
         Frames(6.5f);
         Assert.Equal("Viper", warmUp.player2Name.text);
