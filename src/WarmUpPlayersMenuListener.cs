@@ -72,7 +72,7 @@ public class WarmUpPlayersMenuListener : MonoBehaviour
         Animator animator = player1.GetComponent<Animator>();
         if (animator == null)
         {
-            animator = player1.AddComponent<Animator>() as Animator;
+            animator = player1.AddComponent<Animator>();
         }
         animator.Play("WarmupAnimation2");
         player1Name.text = GameConstants.getPlayerName();
@@ -85,7 +85,7 @@ public class WarmUpPlayersMenuListener : MonoBehaviour
         animator = player1.GetComponent<Animator>();
         if (animator == null)
         {
-            animator = player1.AddComponent<Animator>() as Animator;
+            animator = player1.AddComponent<Animator>();
         }
         animator.Play("WarmupAnimation5");
         // Kept so that FirstButton replaces this walk-in instead of starting a second one.
@@ -110,7 +110,7 @@ public class WarmUpPlayersMenuListener : MonoBehaviour
         Animator animator = player2.GetComponent<Animator>();
         if (animator == null)
         {
-            animator = player2.AddComponent<Animator>() as Animator;
+            animator = player2.AddComponent<Animator>();
         }
         animator.Play("WarmupAnimation4");
         player2Name.gameObject.transform.parent.gameObject.SetActive(true);
