@@ -148,7 +148,7 @@ public class VersusMenuListener : MonoBehaviour
 			GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().ChangeState();
 			GameConstants.isfirstTime = false;
 		}
-       GameObject PlayerMenu = Instantiate(Resources.Load("SubMenus/WarmUpPlayersMenu")) as GameObject;
+       Instantiate(Resources.Load("SubMenus/WarmUpPlayersMenu"));
        Destroy(this.transform.root.gameObject);
 	}
     public void changeEnemyIndexUp()
