@@ -88,13 +88,13 @@ public class WarmUpPlayersMenuListener : MonoBehaviour
             animator = player1.AddComponent<Animator>();
         }
         animator.Play("WarmupAnimation5");
-        // Kept so that FirstButton replaces this walk-in instead of starting a second one.
+        // Kept so that FirstButton replaces the running walk-in instead of starting a second one.
         coRoutineRef = StartCoroutine(WarmupPlayer2());
     }
     public void FirstButton()
     {
         StopCoroutine(coRoutineRef);
-        StartCoroutine(WarmupPlayer2());
+        coRoutineRef = StartCoroutine(WarmupPlayer2());
     }
     IEnumerator WarmupPlayer2()
     {
